@@ -176,7 +176,44 @@ public static class Scenes
         changer.AddComponent<LevelChangerScript>();
     }
 
-    static void Flying() { }
+    static GameObject Ground(float size)
+    {
+        GameObject ground = Box(Make("Ground", 0, -0.5f, 0), 1, 1, 1);
+        ground.transform.localScale = new Vector3(size, 1, size);
+        return ground;
+    }
+
+    /// <summary>Scene 1, the flying level, on a 50 x 50 ground with its top at y 0: pickups, a brick
+    /// and the edge straight ahead (+z), the Hamburger to the right (+x).</summary>
+    static void Flying()
+    {
+        Ground(50);
+        player = Box(Make("bigvegas", 0, 1, 0), 1, 2, 1);
+        player.AddComponent<Rigidbody>();
+        player.AddComponent<Animator>();
+        player.AddComponent<charController>();
+        player.AddComponent<WallCollision>();
+        new GameObject("GameMng").AddComponent<GameMng>();
+        Text stamina = Label("Stamina");
+        stamina.gameObject.AddComponent<script>().scoreText = stamina;
+
+        GameObject camera = Make("Main Camera", 0, 4, -8, "MainCamera");
+        camera.AddComponent<Camera>();
+        var follow = camera.AddComponent<charFollow>();
+        follow.CharTransform = player.transform;
+        follow.LookAtChar = true;
+
+        Box(Make("Food", 0, 1, 6, "food"), 1, 1, 1).AddComponent<PickupObjs>();
+        Box(Make("Item", 0, 1, 10, "item"), 1, 1, 1).AddComponent<PickupObjs>();
+        Box(Make("Brick", 0, 1, 14, "brick"), 1, 1, 1).AddComponent<Particle_System_Drop>().Drop = Engine.Prefab(Make("Drop"));
+        Box(Make("Hamburger", 10, 1, 0), 1, 1, 1);
+
+        GameObject wheel = Make("Wheel", -10, 1, -10);
+        wheel.AddComponent<Rigidbody>().useGravity = false;
+        var wheelController = wheel.AddComponent<ExampleWheelController>();
+        wheelController.acceleration = 50;
+        wheelController.motionVectorRenderer = wheel.AddComponent<Renderer>();
+    }
 
     static void SecondLevel() { }
 }
