@@ -215,5 +215,40 @@ public static class Scenes
         wheelController.motionVectorRenderer = wheel.AddComponent<Renderer>();
     }
 
-    static void SecondLevel() { }
+    /// <summary>Scene 2, the second level, on a 60 x 60 ground: the camera looks along +z, so the
+    /// player walks along z past a point, the gem and the finish toward the enemy.</summary>
+    static void SecondLevel()
+    {
+        Ground(60);
+        player = Make("Player", 0, 1, 0, "Player");
+        player.transform.localScale = new Vector3(2, 1, 2);
+        player.AddComponent<CharacterController>().size = new Vector3(0.5f, 2, 0.5f);
+        player.AddComponent<Animator>();
+        player.AddComponent<bigvegasMovementLvl2>();
+        new GameObject("PlayerManager").AddComponent<PlayerManagerLvl2>().player = player;
+        GameObject dead = Label("DeadText").gameObject;
+        var shrink = new GameObject("Scale").AddComponent<setScaleLvl2>();
+        shrink.player = player;
+        shrink.deadText = dead;
+
+        GameObject enemy = Box(Make("Enemy", 0, 1, 28), 1, 2, 1, true);
+        enemy.AddComponent<NavMeshAgent>().stoppingDistance = 2;
+        enemy.AddComponent<EnemyControllerLvl2>().deadText = dead;
+        Make("EnemyModel", parent: enemy.transform).AddComponent<Animator>();
+
+        GameObject point = Box(Make("Point", 0, 1, 5), 1, 1, 1, true);
+        point.AddComponent<CollectPointsLvl2>().collectSound = point.AddComponent<AudioSource>();
+        new GameObject("ScoringSystem").AddComponent<ScoringSystemLvl2>().scoreText = Label("ScoreText").gameObject;
+        GameObject gem = Box(Make("Gem", 0, 1, 10), 1, 1, 1, true);
+        var turning = gem.AddComponent<GemRotateLvl2>();
+        turning.RotateSpeed = 2;
+        turning.TheGem = gem;
+        Box(Make("Finish", 0, 1, 15), 4, 2, 1, true).AddComponent<levelControlLvl2>().deadText = dead;
+
+        GameObject camera = Make("Main Camera", 0, 6, -8, "MainCamera");
+        camera.AddComponent<Camera>();
+        var follow = camera.AddComponent<CameraFollowLvl2>();
+        follow.target = follow.lookTarget = player.transform;
+        follow.offset = new Vector3(0, 5, -8);
+    }
 }
