@@ -40,8 +40,11 @@ public static class Scenes
             for (int i = 0; i < frames; i++) Engine.Frame();
             return true;
         }
-        else if (words.Length == 2 && Enum.TryParse(words[1], out KeyCode key) && Enum.IsDefined(key) && words[0] == "press") Input.Press(key);
-        else if (words.Length == 2 && Enum.TryParse(words[1], out key) && Enum.IsDefined(key) && words[0] == "release") Input.Release(key);
+        else if (words.Length == 2 && (words[0] == "press" || words[0] == "release") && Enum.TryParse(words[1], out KeyCode key) && Enum.IsDefined(key))
+        {
+            if (words[0] == "press") Input.Press(key);
+            else Input.Release(key);
+        }
         else return false;
         Engine.Frame();
         return true;
