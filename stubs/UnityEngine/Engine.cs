@@ -68,7 +68,6 @@ namespace UnityEngine
             objects.Remove(go);
             foreach (Component c in go.components) c.destroyed = true;
             foreach (Transform child in go.transform.children) Remove(child.gameObject);
-            invokes.RemoveAll(i => i.target.destroyed);
         }
 
         static IEnumerable<MonoBehaviour> Behaviours()
@@ -116,6 +115,7 @@ namespace UnityEngine
                 if (d.obj is GameObject go) Remove(go);
                 else if (d.obj is Component c) { c.destroyed = true; c.gameObject.components.Remove(c); }
             }
+            invokes.RemoveAll(i => i.target.destroyed);
             if (requested >= 0) Load(requested);
             Input.EndFrame();
         }

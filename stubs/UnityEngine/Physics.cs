@@ -15,6 +15,8 @@ namespace UnityEngine
         internal Vector3 Min => transform.position - Vector3.Scale(size, transform.lossyScale) / 2;
         internal Vector3 Max => transform.position + Vector3.Scale(size, transform.lossyScale) / 2;
         internal Rigidbody Body => GetComponentInParent<Rigidbody>();
+        /// <summary>Colliders of one body never touch each other.</summary>
+        internal bool SameBody(Collider o) => Body != null && Body == o.Body;
 
         internal bool Overlaps(Collider o, bool withY = true) =>
             Min.x < o.Max.x && o.Min.x < Max.x && Min.z < o.Max.z && o.Min.z < Max.z && (!withY || (Min.y < o.Max.y && o.Min.y < Max.y));
@@ -24,7 +26,7 @@ namespace UnityEngine
         {
             float top = float.NegativeInfinity, bottom = Min.y;
             foreach (Collider o in Physics.Colliders())
-                if (!o.isTrigger && o != this && (o.Body == null || o.Body != Body) && Overlaps(o, false)
+                if (!o.isTrigger && o != this && !SameBody(o) && Overlaps(o, false)
                     && oldBottom >= o.Max.y - 1e-4f && bottom <= o.Max.y + 1e-4f)
                     top = System.MathF.Max(top, o.Max.y);
             if (float.IsNegativeInfinity(top)) return false;
@@ -140,7 +142,7 @@ namespace UnityEngine
                 Collider a = all[i];
                 if (!(a is CharacterController) && (a.Body == null || a.Body.isKinematic)) continue;
                 foreach (Collider b in all)
-                    if (b != a && (a.Body == null || a.Body != b.Body) && a.Overlaps(b))
+                    if (b != a && !a.SameBody(b) && a.Overlaps(b))
                         now.Add(a.id < b.id ? (a, b) : (b, a));
             }
             foreach (var (a, b) in now)
