@@ -16,9 +16,9 @@ public class RotateGameObject : MonoBehaviour
     /// </summary>
     void FixedUpdate()
     {
-        // Local mode turns about transform.up and uses only rot_speed_x.
+        // Local mode turns about its own up axis and uses only rot_speed_x.
         if(local)
-            transform.RotateAroundLocal(transform.up, Time.fixedDeltaTime * rot_speed_x);
+            transform.RotateAroundLocal(Vector3.up, Mathf.Deg2Rad * Time.fixedDeltaTime * rot_speed_x);
         else
             transform.Rotate(Time.fixedDeltaTime * new Vector3(rot_speed_x,rot_speed_y,rot_speed_z));
     }

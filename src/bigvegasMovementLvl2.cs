@@ -51,7 +51,7 @@ public class bigvegasMovementLvl2 : MonoBehaviour
         //run backwords
         else if (Input.GetKeyUp(KeyCode.DownArrow))
         {
-            Anim.SetBool("isWalking", true);
+            Anim.SetBool("isWalking", false);
         }
 
         //roll
@@ -74,6 +74,10 @@ public class bigvegasMovementLvl2 : MonoBehaviour
         else if (Input.GetKeyDown(KeyCode.RightArrow))
         {
             Anim.SetBool("isWalking", true);
+        }
+        else if (Input.GetKeyUp(KeyCode.LeftArrow) || Input.GetKeyUp(KeyCode.RightArrow))
+        {
+            Anim.SetBool("isWalking", false);
         }
 
         // Movement runs every frame after the animator flags are set.
@@ -147,12 +151,12 @@ public class bigvegasMovementLvl2 : MonoBehaviour
             transform.position = transform.position + transform.TransformDirection(Vector3.forward) * Time.deltaTime * movementSpeed;
         }
         //straif left
-        if (Input.GetKeyDown(KeyCode.LeftArrow) && Input.GetKeyUp(KeyCode.RightArrow))
+        if (Input.GetKeyDown(KeyCode.LeftArrow))
         {
             transform.position = transform.position + transform.TransformDirection(Vector3.left) * Time.deltaTime * movementSpeed;
         }
         //straif right
-        else if (Input.GetKeyUp(KeyCode.LeftArrow) && Input.GetKeyDown(KeyCode.RightArrow))
+        else if (Input.GetKeyDown(KeyCode.RightArrow))
         {
             transform.position = transform.position + transform.TransformDirection(Vector3.right) * Time.deltaTime * movementSpeed;
         }

@@ -27,14 +27,13 @@ public class movementLvl2 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // The else-if chain means only one walk change per frame; a DownArrow release sets walking
-        // on, not off.
+        // The else-if chain means only one walk change per frame.
         if (Input.GetKeyDown(KeyCode.UpArrow)) {
             Anim.SetBool("isWalking", true);
         } else if (Input.GetKeyUp(KeyCode.UpArrow)) {
             Anim.SetBool("isWalking", false);
         } else if (Input.GetKeyUp(KeyCode.DownArrow)) {
-            Anim.SetBool("isWalking", true);
+            Anim.SetBool("isWalking", false);
         }
 
         if(Input.GetKeyDown(KeyCode.Space)) {
@@ -48,6 +47,9 @@ public class movementLvl2 : MonoBehaviour
         }
         else if (Input.GetKeyDown(KeyCode.RightArrow)) {
             Anim.SetBool("isWalking", true);
+        }
+        else if (Input.GetKeyUp(KeyCode.LeftArrow) || Input.GetKeyUp(KeyCode.RightArrow)) {
+            Anim.SetBool("isWalking", false);
         }
 
         Move();
@@ -114,11 +116,10 @@ public class movementLvl2 : MonoBehaviour
             transform.position += transform.TransformDirection(Vector3.forward) * Time.deltaTime * movementSpeed;
         }
 
-        // Requires one key pressed and the other released in the same frame.
-        if (Input.GetKeyDown(KeyCode.LeftArrow)&& Input.GetKeyUp(KeyCode.RightArrow)) {
+        if (Input.GetKeyDown(KeyCode.LeftArrow)) {
             transform.position += transform.TransformDirection(Vector3.left) * Time.deltaTime * movementSpeed;
         }
-        else if (Input.GetKeyUp(KeyCode.LeftArrow) && Input.GetKeyDown(KeyCode.RightArrow)) {
+        else if (Input.GetKeyDown(KeyCode.RightArrow)) {
             transform.position += transform.TransformDirection(Vector3.right) * Time.deltaTime * movementSpeed;
         }
 

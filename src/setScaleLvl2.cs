@@ -18,10 +18,9 @@ public class setScaleLvl2 : MonoBehaviour
         
         Vector3 sc = player.transform.localScale;
  
-        // This result is overwritten by the next line, so only the shrink is applied.
         player.transform.localScale = sc + crestere * ScoringSystemLvl2.theScore;
  
-        player.transform.localScale = sc - scadere;
+        player.transform.localScale -= scadere;
         
         // Shrinking to 1.7 on x or z reloads the level; at 0.0002 per frame the rate depends on
         // frame rate.

@@ -19,10 +19,14 @@ public class SecondLevelTests
         Play.Input("release UpArrow;press Space");
         Assert.False(Moves.GetBool("isWalking"));
         Assert.True(Moves.GetBool("isRolling"));
-        Play.Input("release Space;press RightArrow;wait 9;release RightArrow");
+        float x = Player.position.x;
+        Play.Input("release Space;press RightArrow");
+        Assert.Equal(x + 0.5f, Player.position.x, 3);
+        Play.Input("wait 9;release RightArrow");
         Assert.False(Moves.GetBool("isRolling"));
         Assert.True(Vector3.Distance(Quaternion.Euler(0, 10, 0) * Vector3.forward, Player.forward) < 0.001f);
         Play.Input("press DownArrow;wait 14;release DownArrow");
+        Assert.False(Moves.GetBool("isWalking"));
         float high = Player.position.y;
         Assert.True(high > 1.5f);
         Play.Input("wait 2");
@@ -104,9 +108,10 @@ public class SecondLevelTests
     }
 
     [Fact]
-    public void ShrinkingToOnePointSevenKills()
+    public void ShrinkingToOnePointSevenKillsAndPointsGrow()
     {
         Play.Start(2);
+        ScoringSystemLvl2.theScore = 0;
         Text dead = Play.Get<Text>("DeadText");
         Play.Input("wait 1498");
         Assert.Equal(1.7004f, Player.localScale.x, 4);
@@ -117,6 +122,10 @@ public class SecondLevelTests
         Play.Input("wait 2");
         Assert.Equal("! ! ! DEAD ! ! !", dead.text);
         Assert.Contains("load scene 2 (Level2)", log.ToString());
+        float x = Player.localScale.x;
+        ScoringSystemLvl2.theScore = 1;
+        Play.Input("wait 10");
+        Assert.Equal(x + 10 * 0.0198f, Player.localScale.x, 4);
     }
 
     [Fact]

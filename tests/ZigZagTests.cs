@@ -198,6 +198,15 @@ public class ZigZagTests
         foreach (string name in new[] { "muffin(Clone)", "flower(Clone)", "plant(Clone)", "particle(Clone)" })
             Assert.NotEqual(Quaternion.identity.w, Named(name)[0].transform.rotation.w);
         Assert.NotEqual(Quaternion.identity.w, Engine.objects.First(go => go.name.StartsWith("tree")).transform.rotation.w);
+        // Local mode: a tilted plant turns 90 degrees a second about its own up.
+        Transform plant = Named("plant(Clone)")[0].transform;
+        var turning = plant.GetComponent<RotateGameObject>();
+        turning.local = true;
+        turning.rot_speed_x = 90;
+        plant.rotation = Quaternion.Euler(90, 0, 0);
+        Play.Input("wait 50");
+        Assert.True(Vector3.Distance(new Vector3(0, 0, 1), plant.up) < 0.001f);
+        Assert.True(Vector3.Distance(new Vector3(1, 0, 0), plant.forward) < 0.001f);
     }
 
     [Fact]

@@ -94,6 +94,7 @@ namespace UnityEngine
 
     public static class Mathf
     {
+        public const float Deg2Rad = System.MathF.PI / 180f;
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
         public static float Clamp01(float value) => Clamp(value, 0, 1);
 
