@@ -209,7 +209,7 @@ namespace UnityEngine
         public void Rotate(float x, float y, float z, Space relativeTo = Space.Self) { Rotate(new Vector3(x, y, z), relativeTo); }
         public void Rotate(Vector3 axis, float angle) { Turn(Quaternion.AngleAxis(angle, axis), Space.Self); }
         /// <summary>The angle is in radians, about an axis in local space.</summary>
-        public void RotateAroundLocal(Vector3 axis, float angle) { Rotate(axis, angle * 180f / System.MathF.PI); }
+        public void RotateAroundLocal(Vector3 axis, float angle) { Rotate(axis, angle / Mathf.Deg2Rad); }
 
         void Turn(Quaternion q, Space relativeTo) { rotation = relativeTo == Space.Self ? rotation * q : q * rotation; }
 
