@@ -116,7 +116,7 @@ public class MyPlayerController : MonoBehaviour
            // Eat particle is removed after one second.
            Destroy(f,1f);
            ScoreManager.instance.incrementScore();
-           scoreBonus.gameObject.SetActive(true);
+           scoreBonus.SetActive(true);
            scoreBonus.GetComponent<Animator>().Play("Initial");
            scoreBonus.GetComponent<Animator>().Play("UpUp");
             eatSound.Play();
@@ -141,14 +141,13 @@ public class MyPlayerController : MonoBehaviour
       /// </summary>
       void OnTriggerExit(Collider col)
     {
-        scoreBonus.gameObject.SetActive(false);
+        scoreBonus.SetActive(false);
     }
 
     /// <summary>
     /// +0.3 on x and z per food, e.g. 1 becomes 1.3; y is unchanged.
     /// </summary>
     void MakeHimFatter(){
-        var transform = this.transform;
         Vector3 playerScale = transform.localScale;
         playerScale.x += 0.3f;
         playerScale.z += 0.3f;
@@ -159,7 +158,6 @@ public class MyPlayerController : MonoBehaviour
     /// 30 clicks undo one food; there is no lower bound on scale.
     /// </summary>
     void MakeHimSlimmer(){
-        var transform = this.transform;
         Vector3 playerScale = transform.localScale;
         playerScale.x -= 0.01f;
         playerScale.z -= 0.01f;
